@@ -1,0 +1,4 @@
+public class Airplane : Target
+{
+	public BombLauncher bombLauncher;
+}

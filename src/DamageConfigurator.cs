@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DamageConfigurator : MonoBehaviour
+{
+	public Damage damage;
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class MissionData
+{
+	public enum Status { Closed, Open }
+
+	public Status status;
+}

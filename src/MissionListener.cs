@@ -1,0 +1,5 @@
+public interface MissionListener
+{
+	void MissionStarted();
+	void MissionFinished();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIAnimationClip : UnitAnimationClip
+{
+	public void Stop()
+	{
+		GetComponent<Animation>().Stop();
+	}
+}

@@ -1,0 +1,37 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class BootTests : SceneTest
+{
+	[Fact]
+	public void BootOnAndroidKeepsBillingObjectOpensLevelsSetsFlagsPatchesAndLoadsScene()
+	{
+		Application.platform = RuntimePlatform.Android;
+		Common.GAME_LEVLE_OPEND = true;
+		CampaignData campaign = Make<CampaignData>("CampaignData");
+		campaign.missionData = Enumerable.Range(0, 30).Select(i => new MissionData()).ToArray();
+		PlayerPrefs.SetInt("Sound", 0);
+		PlayerPrefs.SetInt("Plane1Notifier", 2);
+		Boot boot = Make<Boot>();
+		boot.sceneName = "Level1";
+		boot.freeVersion = true;
+		boot.debugMode = true;
+		boot.patches = new[] { new Patch { name = "planes", keys = new[] { "Plane1Notifier" } } };
+
+		boot.gameObject.SendMessage("Start");
+
+		CmBillingLogic billing = Assert.Single(Object.FindObjectsOfType<CmBillingLogic>());
+		Assert.Equal(Common.DYNAIMC_GAMEOBJECT_NAME, billing.gameObject.name);
+		Assert.Equal(Common.DYNAIMC_GAMEOBJECT_NAME, billing.callbackObject);
+		Assert.Empty(Object.FindObjectsOfType<myPurchaseLogic>());
+		Assert.Empty(Object.FindObjectsOfType<Boot>());
+		Assert.Equal(28, campaign.missionData.Count(m => m.status == MissionData.Status.Open));
+		Assert.Equal(MissionData.Status.Closed, campaign.missionData[28].status);
+		Assert.False(Game.sound);
+		Assert.True(Game.freeVersion && Game.debugMode);
+		Assert.False(PlayerPrefs.HasKey("Plane1Notifier"));
+		Assert.Equal("Level1", Application.loadedLevelName);
+	}
+}
