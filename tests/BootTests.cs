@@ -34,4 +34,36 @@ public class BootTests : SceneTest
 		Assert.False(PlayerPrefs.HasKey("Plane1Notifier"));
 		Assert.Equal("Level1", Application.loadedLevelName);
 	}
+
+	static void Boot(params Patch[] patches)
+	{
+		Boot boot = Make<Boot>();
+		boot.patches = patches;
+		boot.gameObject.SendMessage("Start");
+	}
+
+	[Fact]
+	public void BootPicksTheBridgeByPayTypeAndPlatform()
+	{
+		Boot();
+		Assert.Empty(Object.FindObjectsOfType<MonoBehaviour>());
+		Assert.True(Game.sound);
+
+		Application.platform = RuntimePlatform.Android;
+		Common.ANDROID_PAY_TYPE = Common.ANDROID_PAY_TYPE_A_GAME;
+		Boot();
+		Assert.Equal(Common.DYNAIMC_GAMEOBJECT_NAME, Assert.Single(Object.FindObjectsOfType<myPurchaseLogic>()).callbackObject);
+		Assert.Empty(Object.FindObjectsOfType<CmBillingLogic>());
+	}
+
+	[Fact]
+	public void PatchRunsOnlyOnce()
+	{
+		Patch patch = new Patch { name = "once", keys = new[] { "key" } };
+		PlayerPrefs.SetInt("key", 1);
+		Boot(patch);
+		PlayerPrefs.SetInt("key", 2);
+		Boot(patch);
+		Assert.Equal(2, PlayerPrefs.GetInt("key"));
+	}
 }

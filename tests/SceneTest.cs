@@ -14,6 +14,7 @@ public abstract class SceneTest
 		Game.freeVersion = Game.debugMode = false;
 		Game.time = 0;
 		Common.GAME_LEVLE_OPEND = false;
+		Common.ANDROID_PAY_TYPE = Common.ANDROID_PAY_TYPE_H_GAME;
 	}
 
 	protected static T Make<T>(string tag = "Untagged") where T : Component, new()
