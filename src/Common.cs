@@ -115,7 +115,7 @@ public class Common
 		Dictionary<string,Dictionary<string,string>> source=new Dictionary<string, Dictionary<string,string>>();
 		
 		
-		StreamReader sr = new StreamReader(path, Encoding.UTF8); // 读取csv文件
+		using StreamReader sr = new StreamReader(path, Encoding.UTF8); // 读取csv文件
 		string line = string.Empty;
 		
 		//charMax 指数组的长度，可以当做每行有效长度 当作行数。
@@ -166,7 +166,6 @@ public class Common
 			}
 		}
 		
-		// If reading throws, the reader is not closed.
 		sr.Close();  
 		
 		return source;

@@ -22,10 +22,10 @@ public class StructureMP : Structure
 	{
 		if (Network.isServer)
 		{
-			// Damage is applied only on the server, then every peer, the server too, is told the
-			// resulting rate.
+			// Damage is applied only on the server, where the base Hit explodes it, then the other
+			// peers are told the resulting rate.
 			base.Hit(damage, point);
-			network.RPC("RPCHit", RPCMode.All, armorRate);
+			network.RPC("RPCHit", RPCMode.Others, armorRate);
 		}
 	}
 

@@ -25,7 +25,7 @@ public class Title : AObject
 	{
 		this.target = target;
 		this.text = text;
-		// This subscription is removed when the target is destroyed.
+		// This subscription is removed when the title goes back to the pool.
 		target.onDestroyed += OnTargetDestroyed;
 	}
 
@@ -39,6 +39,8 @@ public class Title : AObject
 
 	public virtual void Remove()
 	{
+		if (target != null)
+			target.onDestroyed -= OnTargetDestroyed;
 		gameObject.SetActiveRecursively(false);
 		SceneResources.Push(gameObject);
 	}

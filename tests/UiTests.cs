@@ -20,7 +20,8 @@ public class UiTests : SceneTest
 	public void TitleFollowsItsTargetAndGoesBackToThePoolWhenItDies()
 	{
 		Target target = Make<Target>();
-		Titles(RPCMode.All).AddTitleTo(target, "Tower");
+		TitleManager manager = Titles(RPCMode.All);
+		manager.AddTitleTo(target, "Tower");
 		Title title = Assert.Single(Object.FindObjectsOfType<Title>());
 		Assert.Equal("Tower", title.label.text);
 
@@ -30,6 +31,17 @@ public class UiTests : SceneTest
 
 		target.Destroy();
 		Assert.Empty(Object.FindObjectsOfType<Title>());
+
+		// A title given back when its target dies unseen serves the next target, whatever then
+		// becomes of the dead one.
+		Target dead = Make<Target>();
+		manager.AddTitleTo(dead, "Bunker");
+		dead.armor.Apply(new Damage { amount = 1 });
+		title.gameObject.SendMessage("LateUpdate");
+		Target next = Make<Target>();
+		manager.AddTitleTo(next, "Depot");
+		dead.Destroy();
+		Assert.Same(next, Assert.Single(Object.FindObjectsOfType<Title>()).target);
 	}
 
 	[Fact]

@@ -111,9 +111,12 @@ public class UnitTests : SceneTest
 		StructureMP structure = Networked();
 		structure.gameObject.SendMessage("Start");
 		Assert.Contains(structure, blue.enemies);
+		int destroyed = 0;
+		structure.onDestroyed += t => destroyed++;
 
 		structure.Hit(Damage(1), Vector3.zero);
 
+		Assert.Equal(1, destroyed);
 		Assert.False(structure.alive);
 		Assert.True(Playing(structure.view.explodeAnimation));
 	}
