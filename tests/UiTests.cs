@@ -32,8 +32,8 @@ public class UiTests : SceneTest
 		target.Destroy();
 		Assert.Empty(Object.FindObjectsOfType<Title>());
 
-		// A title given back when its target dies unseen serves the next target, whatever then
-		// becomes of the dead one.
+		// A title given back when its target dies without being destroyed serves the next target,
+		// whatever then becomes of the dead one.
 		Target dead = Make<Target>();
 		manager.AddTitleTo(dead, "Bunker");
 		dead.armor.Apply(new Damage { amount = 1 });
