@@ -24,11 +24,11 @@ public class AirshipEngine : Target
 			base.Hit(damage, point);
 
 			if (armorRate <= 0)
-				Explose();
+				Explode();
 		}
 	}
 
-	public void Explose()
+	public void Explode()
 	{
 		// Destroying an engine passes its configured damage on to the airship it belongs to.
 		airship.Hit(damageConfigurator.damage, position);

@@ -7,7 +7,7 @@ public class Structure : Target
 	public bool addToFraction = true;
 	public override bool alive
 	{
-		// A structure counts as alive only while its component is enabled; Explose disables it.
+		// A structure counts as alive only while its component is enabled; Explode disables it.
 		get { return enabled; }
 	}
 
@@ -28,11 +28,11 @@ public class Structure : Target
 			base.Hit(damage, point);
 
 			if (armorRate <= 0)
-				Explose();
+				Explode();
 		}
 	}
 
-	public void Explose()
+	public void Explode()
 	{
 		// The collider is turned off first so the wreck takes no more hits.
 		structureCollider.enabled = false;

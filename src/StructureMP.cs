@@ -33,7 +33,7 @@ public class StructureMP : Structure
 	public void RPCHit(float armorRate)
 	{
 		if (armorRate <= 0)
-			Explose();
+			Explode();
 	}
 
 	[RPC]
@@ -48,6 +48,6 @@ public class StructureMP : Structure
 	{
 		// A late joiner sees the structure blown up only if it is already destroyed.
 		if (Network.player == player && armorRate <= 0)
-			Explose();
+			Explode();
 	}
 }
