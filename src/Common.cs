@@ -37,11 +37,11 @@ public class Common
 	/// </summary>
 	public static string LOCK_PLANE_TIP="get{0}medalISLock payfor{1}Direct access to";
 	public static string DYNAIMC_GAMEOBJECT_NAME = "myDynamicObject";
-	public static bool ENABLE_JOYSTIC=false;
-	public static string ANDROID_KTPLAE_USERID="android_ktPlay_userID";
-	public static string ANDROID_KTPLAE_RANK="android_ktPlay_rank";
-	public static string ANDROID_KTPLAE_NAME="android_ktPlay_name";
-	public static string ANDROID_KTPLAE_SCORE="android_ktPlay_score";
+	public static bool ENABLE_JOYSTICK=false;
+	public static string ANDROID_KTPLAY_USERID="android_ktPlay_userID";
+	public static string ANDROID_KTPLAY_RANK="android_ktPlay_rank";
+	public static string ANDROID_KTPLAY_NAME="android_ktPlay_name";
+	public static string ANDROID_KTPLAY_SCORE="android_ktPlay_score";
 	public static string[] ANDROID_PAY_SDK_TABLE={"TOOL1","TOOL2","TOOL3","TOOL4","TOOL5","TOOL6","TOOL7","TOOL8","TOOL9"};
 	public static string AIRPLANE_DATA_UNLOCK="AIRPLANE_DATA_UNLOCK_";
 	/// <summary>
@@ -61,7 +61,7 @@ public class Common
 	/// The x and y of the transform's world position are added to those of each ancestor; z is
 	/// ignored.
 	/// </summary>
-	public static Vector2 getRealPositon(Transform _transform){
+	public static Vector2 getRealPosition(Transform _transform){
 		
 		List<Vector2> parents= getParent(_transform);
 		

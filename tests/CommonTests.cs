@@ -101,7 +101,7 @@ public class CommonTests : SceneTest
 		child.transform.position = new Vector3(3, 4, 0);
 		child.transform.parent = parent.transform;
 
-		Vector2 sum = Common.getRealPositon(child.transform);
+		Vector2 sum = Common.getRealPosition(child.transform);
 		Assert.Equal((4f, 6f), (sum.x, sum.y));
 
 		Assert.Same(child, Common.GameObjectAddChild(parent, child));
