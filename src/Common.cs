@@ -91,8 +91,7 @@ public class Common
 		// Recursion ends at the root, where null is returned.
 		List<Vector2> list=getParent(_transform.parent);
 		if (list!=null) {
-			// Each level calls getParent twice, so the work doubles for every ancestor.
-			parents.AddRange( getParent(_transform.parent));
+			parents.AddRange(list);
 		}
 		
 		
@@ -123,7 +122,7 @@ public class Common
 		string[] values = null;
 		string[] fieldstring = null;
 		
-		List<string> fjieldArray = new List<string>();
+		List<string> fieldArray = new List<string>();
 		// 前面三行 都当做配置出现的数据 ，第二行是配置的列describe
 		//line为空则认为读取完毕
 		int k = 2;
@@ -139,7 +138,7 @@ public class Common
 				for(int i =0;i<charMax; ++i){
 					
 					if(j==2){
-						fjieldArray.Add(fieldstring[i]);
+						fieldArray.Add(fieldstring[i]);
 					}
 				}
 				
@@ -150,18 +149,18 @@ public class Common
 				// Data rows are split on every comma, so quoted fields holding commas are not
 				// supported; a short row throws.
 				values = line.Split(',');
-				Dictionary<string,string> dey=new Dictionary<string, string> ();
+				Dictionary<string,string> row=new Dictionary<string, string> ();
 				string keyValue=null;
 				for(int i =0;i<charMax; ++i){
 					if (i==0) {
 						keyValue=values[i];
 					}
-					dey[fjieldArray[i]]=values[i];
+					row[fieldArray[i]]=values[i];
 					
 					
 				}
 				// Column 0 is the key; a later row with the same key replaces the earlier one.
-				source[keyValue]=dey;
+				source[keyValue]=row;
 				
 			}
 		}
