@@ -303,15 +303,13 @@ public class Common
 
 	public static int GetResurrectionNum(){
 		// Returns 0 when the key was never saved.
-		int num = PlayerPrefs.GetInt(TAG_RESURRECTION_NUM);
-		return num;
+		return PlayerPrefs.GetInt(TAG_RESURRECTION_NUM);
 	}
 
 	public static void SetResurrectionNum(int _num){
 		// The argument is added to the saved count, not written over it; negative values take uses
 		// away.
-		int num= GetResurrectionNum() + _num;
-		PlayerPrefs.SetInt(TAG_RESURRECTION_NUM,num);
+		PlayerPrefs.SetInt(TAG_RESURRECTION_NUM,GetResurrectionNum() + _num);
 	}
 
 }
