@@ -89,7 +89,7 @@ public class SupportBox : AObject
 	{
 		GameObject go = SceneResources.Pop(gameObject, position, rotation);
 		// Pooled boxes come back inactive, so they are turned on before Init.
-		go.gameObject.SetActiveRecursively(true);
+		go.SetActiveRecursively(true);
 		SupportBox box = go.GetComponent<SupportBox>();
 		box.Init(position, rotation);
 
