@@ -9,7 +9,7 @@ public class StructureExplosionAnimation : AObject
 	public Interval force = new Interval(1, 5);
 	public Interval lifeTime = new Interval(2, 3);
 	public float rotateAngle = 180;
-	List<StructureParticle> activeParticle = new List<StructureParticle>();
+	List<StructureParticle> activeParticles = new List<StructureParticle>();
 	int currentState;
 	
 	void Start()
@@ -30,12 +30,12 @@ public class StructureExplosionAnimation : AObject
 		float deltaTime = Time.deltaTime;
 		// The index only advances when a particle survives, so removal does not skip the next
 		// entry.
-		for (int i = 0; i < activeParticle.Count; )
+		for (int i = 0; i < activeParticles.Count; )
 		{
-			if (activeParticle[i].UpdateParticle(deltaTime))
+			if (activeParticles[i].UpdateParticle(deltaTime))
 				++i;
 			else
-				activeParticle.RemoveAt(i);
+				activeParticles.RemoveAt(i);
 		}
 	}
 
@@ -48,7 +48,7 @@ public class StructureExplosionAnimation : AObject
 		for (int i = currentState; i < num; ++i)
 		{
 			if (animate)
-				activeParticle.Add(particles[i]);
+				activeParticles.Add(particles[i]);
 			else
 				particles[i].show = false;
 		}
